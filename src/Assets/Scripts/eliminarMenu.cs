@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class eliminarMenu : MonoBehaviour
+{
+    private void OnTriggerEnter(Collider other)
+    {
+        Destroy(other.gameObject);
+    }
+}
