@@ -51,12 +51,12 @@ public static class Exemple
         string ordre = words.Length == 2 ? words[0] : "", nom = words.Length == 2 ? words[1] : "";
         if (ordre == "wait")
         {
-            string abans = Host.scene + Mostra();
+            string abans = Host.scene + ", showing: " + Mostra();
             for (int i = 1; i <= Math.Round(float.Parse(nom) / frame); i++)
             {
                 Host.Frame(frame);
-                if (abans != (abans = Host.scene + Mostra()))
-                    Console.WriteLine("  at " + (i * frame).ToString("f2") + " s: " + Host.scene + ", showing: " + Mostra());
+                if (abans != (abans = Host.scene + ", showing: " + Mostra()))
+                    Console.WriteLine("  at " + (i * frame).ToString("f2") + " s: " + abans);
             }
         }
         else if (ordre == "tap" && (nom == "left" || nom == "right"))

@@ -32,6 +32,7 @@ public class Jocs
     static Transform Jugador => Objecte("jugador").transform;
     static string Text(string name) => Objecte(name).GetComponent<Text>().text;
     static IEnumerable<string> Noms(string prefix) => Host.objects.Where(g => g.name.StartsWith(prefix)).Select(g => g.name);
+    static IEnumerable<float> Trams() => Host.objects.Where(g => g.name.StartsWith("mapa")).Select(g => g.transform.position.x);
     static GameObject Posa(GameObject prefab, float x, float y, float z, float angle = 0) =>
         UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, z), Quaternion.Euler(0, angle, 0));
     string Ultim() => sortida.ToString().TrimEnd().Split('\n').Last();
@@ -44,7 +45,7 @@ public class Jocs
         Host.Load("menu");
         Assert.Contains("ad: banner menu-banner shows at Bottom", sortida.ToString());
         Assert.Equal("Record : 50", Text("textRecord"));
-        Assert.Equal(new[] { 0f, 20, 40 }, Host.objects.Where(g => g.name.StartsWith("mapa")).Select(g => g.transform.position.x));
+        Assert.Equal(new[] { 0f, 20, 40 }, Trams());
         GameObject contrari = Host.objects.Single(g => g.tag == "enemic" && g.transform.position.x == 60);
         GameObject correcte = Host.objects.Single(g => g.tag == "enemic" && g.transform.position.x == -14.5f);
         Ordres("wait 1");
@@ -105,9 +106,9 @@ public class Jocs
     public void LaCarreteraTeCincTramsIEnPosaUnDavantEnPassarNeUn()
     {
         Host.Load("joc");
-        Assert.Equal(new[] { 0f, 20, 40, 60, 80 }, Host.objects.Where(g => g.name.StartsWith("mapa")).Select(g => g.transform.position.x));
+        Assert.Equal(new[] { 0f, 20, 40, 60, 80 }, Trams());
         Ordres("wait 2.2");
-        Assert.Equal(new[] { 20f, 40, 60, 80, 100 }, Host.objects.Where(g => g.name.StartsWith("mapa")).Select(g => g.transform.position.x));
+        Assert.Equal(new[] { 20f, 40, 60, 80, 100 }, Trams());
     }
 
     [Fact]
