@@ -63,7 +63,7 @@ public static class Exemple
             Host.Frame(frame, new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(Screen.width * (nom == "left" ? 0.25f : 0.75f), 100) } });
         else if (ordre == "click")
         {
-            Button boto = Host.objects.FirstOrDefault(g => g.name == nom && g.activeInHierarchy && g.GetComponent<Button>() != null)?.GetComponent<Button>();
+            Button boto = Host.objects.Where(g => g.name == nom && g.activeInHierarchy).Select(g => g.GetComponent<Button>()).FirstOrDefault(b => b != null);
             (boto ?? throw new ArgumentException("there is no button " + nom + " in " + Host.scene)).onClick.Invoke();
             Host.Frame(frame);
         }
