@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -175,6 +176,9 @@ public class Jocs
         GameObject ocell = Posa(Escenes.ocell, 5, 0.114f, -0.75f);
         Ordres("wait 1");
         Assert.Equal(Jugador.position.x, ocell.transform.position.x, 0.5);
+        object escoltes = typeof(UnityEngine.Events.UnityEvent).GetField("listeners", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(Objecte("pito").GetComponent<Button>().onClick);
+        Assert.Single((List<UnityEngine.Events.UnityAction>)escoltes);
         Ordres("click pito");
         Assert.DoesNotContain(ocell, Host.objects);
         Assert.NotNull(Objecte("explosioOcell(Clone)"));

@@ -36,6 +36,7 @@ public class controlCotxe : MonoBehaviour
         transform.position = new Vector3(0, -3.81f, -1.58f);
         countDiners = PlayerPrefs.GetInt("Diners");
         arrayOcell = new List<GameObject>();
+        pito.onClick.AddListener(OnPointerClick);
     }
     // Update is called once per frame
     float zPoscition = -1.58f;
@@ -43,7 +44,6 @@ public class controlCotxe : MonoBehaviour
     {
         if (actiu)
         {
-            pito.onClick.AddListener(OnPointerClick);
             if (botoActiu)
             {
                 pitoCotxe();
