@@ -61,31 +61,19 @@ public class controlCotxe : MonoBehaviour
                         {
                             GetComponent<Animation>().Play("esquerra");
                             zPoscition = 1.2f;
-                            float posicio1 = 0.3f;
-                            float posicio2 = 0.6f;
-                            float posicio3 = 0.9f;
-                            float posicio4 = 1.22f;
-                            StartCoroutine(moureLateral(posicio1, posicio2, posicio3, posicio4));
+                            StartCoroutine(moureLateral(0.3f, 0.6f, 0.9f, 1.22f));
                         }
                         else if (zPoscition == -1.58f)
                         {
                             GetComponent<Animation>().Play("esquerra");
                             zPoscition = -0.13f;
-                            float posicio1 = -1.30f;
-                            float posicio2 = -1f;
-                            float posicio3 = -0.5f;
-                            float posicio4 = -0.13f;
-                            StartCoroutine(moureLateral(posicio1, posicio2, posicio3, posicio4));
+                            StartCoroutine(moureLateral(-1.30f, -1f, -0.5f, -0.13f));
                         }
                         else if (zPoscition == -3.12f)
                         {
                             GetComponent<Animation>().Play("esquerra");
                             zPoscition = -1.58f;
-                            float posicio1 = -2.90f;
-                            float posicio2 = -2.3f;
-                            float posicio3 = -1.9f;
-                            float posicio4 = -1.58f;
-                            StartCoroutine(moureLateral(posicio1, posicio2, posicio3, posicio4));
+                            StartCoroutine(moureLateral(-2.90f, -2.3f, -1.9f, -1.58f));
                         }
                         esquerra.enabled = false;
                     }
@@ -96,32 +84,20 @@ public class controlCotxe : MonoBehaviour
                         {
                             GetComponent<Animation>().Play("dret");
                             zPoscition = -3.12f;
-                            float posicio1 = -1.9f;
-                            float posicio2 = -2.3f;
-                            float posicio3 = -2.9f;
-                            float posicio4 = -3.12f;
-                            StartCoroutine(moureLateral(posicio1, posicio2, posicio3, posicio4));
+                            StartCoroutine(moureLateral(-1.9f, -2.3f, -2.9f, -3.12f));
                         }
 
                         else if (zPoscition == -0.13f)
                         {
                             GetComponent<Animation>().Play("dret");
                             zPoscition = -1.58f;
-                            float posicio1 = -0.4f;
-                            float posicio2 = -0.8f;
-                            float posicio3 = -1.2f;
-                            float posicio4 = -1.58f;
-                            StartCoroutine(moureLateral(posicio1, posicio2, posicio3, posicio4));
+                            StartCoroutine(moureLateral(-0.4f, -0.8f, -1.2f, -1.58f));
                         }
                         else if (zPoscition == 1.2f)
                         {
                             GetComponent<Animation>().Play("dret");
                             zPoscition = -0.13f;
-                            float posicio1 = 0.9f;
-                            float posicio2 = 0.3f;
-                            float posicio3 = -0.1f;
-                            float posicio4 = -0.13f;
-                            StartCoroutine(moureLateral(posicio1, posicio2, posicio3, posicio4));
+                            StartCoroutine(moureLateral(0.9f, 0.3f, -0.1f, -0.13f));
                         }
                         dret.enabled = false;
                     }
@@ -129,7 +105,6 @@ public class controlCotxe : MonoBehaviour
             }
             if (ocellActiu)
             {
-                float velocitat = PlayerPrefs.GetFloat("velocitat");
                 for (int i = 0; i < arrayOcell.Count; i++)
                 {
                     arrayOcell[i].transform.position = new Vector3(cotxe.transform.position.x, 0.114f, -0.75f);
@@ -154,10 +129,10 @@ public class controlCotxe : MonoBehaviour
         {
             if (actiu == true)
             {
-                Vector3 enemic = cotxe.transform.position;
+                Vector3 posicioCotxe = cotxe.transform.position;
                 boom = Instantiate(boom);
                 boom.transform.SetParent(transform, false);
-                transform.position = enemic;
+                transform.position = posicioCotxe;
                 Destroy(cotxe);
                 Destroy(other.gameObject);
                 StartCoroutine(espera());
