@@ -117,9 +117,7 @@ public class controlDificultat : MonoBehaviour
         yield return new WaitForSeconds(tempsPerComensar);
         while (true)
         {
-            float randomOcell = -0.75f;
-            float randomOcellY = 0.114f;
-            Vector3 spawn = new Vector3(posicioEnemic, randomOcellY, randomOcell);
+            Vector3 spawn = new Vector3(posicioEnemic, 0.114f, -0.75f);
             Quaternion rotation = Quaternion.Euler(0, 0, 0);
             Instantiate(ocell, spawn, rotation);
             yield return new WaitForSeconds(tempsDeEsperaPerElSeguentOcell);
