@@ -10,13 +10,13 @@ public class controlMoviment : MonoBehaviour
     int record;
     public GameObject recordCarretera;
     GameObject MostraRecord;
-    float posicioMesU = -3.87f;
+    float posicioRecord = -3.87f;
     bool superaRecord = true;
     void Awake()
     {
         record = PlayerPrefs.GetInt("record");
         MostraRecord = Instantiate(recordCarretera);
-        MostraRecord.transform.position = new Vector3(record, posicioMesU, -0.77f);
+        MostraRecord.transform.position = new Vector3(record, posicioRecord, -0.77f);
     }
     void Update()
     {
