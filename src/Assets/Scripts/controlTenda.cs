@@ -48,7 +48,7 @@ public class controlTenda : MonoBehaviour
         }
         countCotxes = arrayTenda.Count - 1;
         crearCotxe(posicioArray);
-        preu.text = arrayTenda[posicioArray].getsetPreu.ToString(); ;
+        preu.text = arrayTenda[posicioArray].getsetPreu.ToString();
     }
     // Update is called once per frame
     void Update()
@@ -75,9 +75,9 @@ public class controlTenda : MonoBehaviour
             if (!arrayTenda[posicioArray].getsetComprat)
             {
                 PlayerPrefs.SetString("Cotxe " + posicioArray, "si");
-                int preu = countDiners - arrayTenda[posicioArray].getsetPreu;
+                int dinersRestants = countDiners - arrayTenda[posicioArray].getsetPreu;
                 arrayTenda[posicioArray].getsetComprat = true;
-                PlayerPrefs.SetInt("Diners", preu);
+                PlayerPrefs.SetInt("Diners", dinersRestants);
             }
             cargarSo(soEsPotComprar);
         }
